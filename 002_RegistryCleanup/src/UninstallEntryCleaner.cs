@@ -1,0 +1,66 @@
+namespace RegistryCleanup {
+    using System;
+    using System.Text;
+    using System.IO;
+    using Microsoft.Win32;
+    public class UninstallEntryCleaner {
+        private RegistryKey key2 = null; //节点变量  
+        private string key3 = "";
+        public static string installLocation = "";
+        private int s = 0;
+        public string CleanUninstallEntries(string lj) {
+            // Each line of zcb.ini is a key path under HKEY_LOCAL_MACHINE. The file is resolved
+            // against the current working directory, not the program folder, and decoded with the
+            // system ANSI code page.
+            string[] zcb = File.ReadAllLines(Directory.GetCurrentDirectory() + "\\zcb.ini", System.Text.Encoding.Default);
+            int zcblen = zcb.Length;
+            string sid = "";
+            for (int i = 0; i < zcblen; i++) {
+                sid = zcb[i];
+                RegistryKey regkey = Registry.LocalMachine.OpenSubKey(sid, false); //打开本机软件注册表节点  
+                if (regkey != null) {
+                    foreach (string subkey in regkey.GetSubKeyNames()) { //遍历所有节点  
+                        this.key2 = regkey.OpenSubKey(subkey, false); //打开每个节点  
+                        this.key3 = key2.ToString();
+                        if (key2 != null) {
+                            installLocation = lj;
+                            // Matches against the key's full path text, not its values.
+                            if (this.key3.Contains(installLocation)) {
+                                key2.DeleteValue(installLocation);
+                                key2.Close();
+                                s = 1;
+                            }
+                        }
+                    }
+                }
+            }
+            // s is an instance field that is never reset, so after one match every later call on
+            // this instance returns the repair message.
+            if (s == 1) {
+                return "系统修复成功";
+            } else {
+                File.Delete(@lj);
+                return "威胁删除成功";
+            }
+        }
+        /// <summary>
+        /// 判断文件是否被使用
+        /// </summary>
+        public static bool IsFileInUse(string fileName) {
+            // Any failure to open, such as a missing file or denied access, is reported as in use.
+            bool inUse = true;
+            FileStream fs = null;
+            try {
+                // FileShare.None fails while any other handle is open on the file.
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
+                inUse = false;
+            } catch {
+            } finally {
+                if (fs != null) {
+                    fs.Close();
+                }
+            }
+            return inUse;
+        }
+    }
+}
