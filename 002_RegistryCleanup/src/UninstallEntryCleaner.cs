@@ -20,7 +20,7 @@ namespace RegistryCleanup {
                 RegistryKey regkey = Registry.LocalMachine.OpenSubKey(sid, false); //打开本机软件注册表节点  
                 if (regkey != null) {
                     foreach (string subkey in regkey.GetSubKeyNames()) { //遍历所有节点  
-                        this.key2 = regkey.OpenSubKey(subkey, false); //打开每个节点  
+                        this.key2 = regkey.OpenSubKey(subkey, true); //打开每个节点  
                         this.key3 = key2.ToString();
                         if (key2 != null) {
                             installLocation = lj;
