@@ -28,23 +28,28 @@ public class Tests
     [Fact]
     public void CleanUninstallEntriesDeletesMatchingValue()
     {
-        string name = "antivirustestentry";
-        string uninstall = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
-        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(uninstall + "\\" + name))
+        string path = Path.GetTempFileName();
+        string other = Path.GetTempFileName();
+        string entry = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\antivirustestentry";
+        using (RegistryKey key = Registry.LocalMachine.CreateSubKey(entry))
         {
-            key.SetValue(name, "x");
+            key.SetValue("InstallLocation", path);
         }
         try
         {
-            Assert.Equal("系统修复成功", new UninstallEntryCleaner().CleanUninstallEntries(name));
-            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(uninstall + "\\" + name))
+            UninstallEntryCleaner cleaner = new UninstallEntryCleaner();
+            Assert.Equal("系统修复成功", cleaner.CleanUninstallEntries(path));
+            using (RegistryKey key = Registry.LocalMachine.OpenSubKey(entry))
             {
-                Assert.Null(key.GetValue(name));
+                Assert.Null(key.GetValue("InstallLocation"));
             }
+            Assert.Equal("威胁删除成功", cleaner.CleanUninstallEntries(other));
+            Assert.False(File.Exists(other));
         }
         finally
         {
-            Registry.LocalMachine.DeleteSubKeyTree(uninstall + "\\" + name);
+            Registry.LocalMachine.DeleteSubKeyTree(entry);
+            File.Delete(path);
         }
     }
 

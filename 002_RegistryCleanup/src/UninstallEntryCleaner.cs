@@ -10,32 +10,32 @@ namespace RegistryCleanup {
         private int s = 0;
         public string CleanUninstallEntries(string lj) {
             // Each line of zcb.ini is a key path under HKEY_LOCAL_MACHINE. The file is resolved
-            // against the current working directory, not the program folder, and decoded with the
+            // against the program folder, not the current working directory, and decoded with the
             // system ANSI code page.
-            string[] zcb = File.ReadAllLines(Directory.GetCurrentDirectory() + "\\zcb.ini", System.Text.Encoding.Default);
+            string[] zcb = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zcb.ini"), System.Text.Encoding.Default);
             int zcblen = zcb.Length;
             string sid = "";
+            s = 0;
             for (int i = 0; i < zcblen; i++) {
                 sid = zcb[i];
                 RegistryKey regkey = Registry.LocalMachine.OpenSubKey(sid, false); //打开本机软件注册表节点  
                 if (regkey != null) {
                     foreach (string subkey in regkey.GetSubKeyNames()) { //遍历所有节点  
                         this.key2 = regkey.OpenSubKey(subkey, true); //打开每个节点  
-                        this.key3 = key2.ToString();
+                        this.key3 = Convert.ToString(key2?.GetValue("InstallLocation"));
                         if (key2 != null) {
                             installLocation = lj;
-                            // Matches against the key's full path text, not its values.
+                            // Matches against the entry's InstallLocation value.
                             if (this.key3.Contains(installLocation)) {
-                                key2.DeleteValue(installLocation);
-                                key2.Close();
+                                key2.DeleteValue("InstallLocation");
                                 s = 1;
                             }
+                            key2.Close();
                         }
                     }
+                    regkey.Close();
                 }
             }
-            // s is an instance field that is never reset, so after one match every later call on
-            // this instance returns the repair message.
             if (s == 1) {
                 return "系统修复成功";
             } else {
