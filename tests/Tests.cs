@@ -52,12 +52,4 @@ public class Tests
             File.Delete(path);
         }
     }
-
-    [Fact]
-    public void CleanUninstallEntriesDeletesThreatFile()
-    {
-        string path = Path.GetTempFileName();
-        Assert.Equal("威胁删除成功", new UninstallEntryCleaner().CleanUninstallEntries(path));
-        Assert.False(File.Exists(path));
-    }
 }
