@@ -4,42 +4,42 @@ namespace RegistryCleanup {
     using System.IO;
     using Microsoft.Win32;
     public class UninstallEntryCleaner {
-        private RegistryKey key2 = null; //节点变量  
-        private string key3 = "";
+        private RegistryKey entryKey = null; //节点变量  
+        private string entryInstallLocation = "";
         public static string installLocation = "";
-        private int s = 0;
-        public string CleanUninstallEntries(string lj) {
+        private int repaired = 0;
+        public string CleanUninstallEntries(string filePath) {
             // Each line of zcb.ini is a key path under HKEY_LOCAL_MACHINE. The file is resolved
             // against the program folder, not the current working directory, and decoded with the
             // system ANSI code page.
-            string[] zcb = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zcb.ini"), System.Text.Encoding.Default);
-            int zcblen = zcb.Length;
-            string sid = "";
-            s = 0;
-            for (int i = 0; i < zcblen; i++) {
-                sid = zcb[i];
-                RegistryKey regkey = Registry.LocalMachine.OpenSubKey(sid, false); //打开本机软件注册表节点  
+            string[] keyPaths = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zcb.ini"), System.Text.Encoding.Default);
+            int keyPathCount = keyPaths.Length;
+            string keyPath = "";
+            repaired = 0;
+            for (int i = 0; i < keyPathCount; i++) {
+                keyPath = keyPaths[i];
+                RegistryKey regkey = Registry.LocalMachine.OpenSubKey(keyPath, false); //打开本机软件注册表节点  
                 if (regkey != null) {
                     foreach (string subkey in regkey.GetSubKeyNames()) { //遍历所有节点  
-                        this.key2 = regkey.OpenSubKey(subkey, true); //打开每个节点  
-                        this.key3 = Convert.ToString(key2?.GetValue("InstallLocation"));
-                        if (key2 != null) {
-                            installLocation = lj;
+                        this.entryKey = regkey.OpenSubKey(subkey, true); //打开每个节点  
+                        this.entryInstallLocation = Convert.ToString(entryKey?.GetValue("InstallLocation"));
+                        if (entryKey != null) {
+                            installLocation = filePath;
                             // Matches against the entry's InstallLocation value.
-                            if (this.key3.Contains(installLocation)) {
-                                key2.DeleteValue("InstallLocation");
-                                s = 1;
+                            if (this.entryInstallLocation.Contains(installLocation)) {
+                                entryKey.DeleteValue("InstallLocation");
+                                repaired = 1;
                             }
-                            key2.Close();
+                            entryKey.Close();
                         }
                     }
                     regkey.Close();
                 }
             }
-            if (s == 1) {
+            if (repaired == 1) {
                 return "系统修复成功";
             } else {
-                File.Delete(@lj);
+                File.Delete(filePath);
                 return "威胁删除成功";
             }
         }
