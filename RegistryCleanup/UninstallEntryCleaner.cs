@@ -12,7 +12,7 @@ namespace RegistryCleanup {
             // Each line of zcb.ini is a key path under HKEY_LOCAL_MACHINE. The file is resolved
             // against the program folder, not the current working directory, and decoded with the
             // system ANSI code page.
-            string[] keyPaths = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zcb.ini"), System.Text.Encoding.Default);
+            string[] keyPaths = File.ReadAllLines(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zcb.ini"), Encoding.Default);
             int keyPathCount = keyPaths.Length;
             string keyPath = "";
             repaired = 0;
